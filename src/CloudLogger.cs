@@ -1,0 +1,80 @@
+using System;
+using System.Net;
+using System.Text;
+using System.IO;
+using System.Threading;
+
+namespace IKC_Activator
+{
+    /// <summary>
+    /// Sends one event per call to the HTTP Event Collector. taxYear and prodName are read at send
+    /// time, so events logged before a year or language is chosen carry whatever they held then.
+    /// </summary>
+    public class CloudLogger
+    {
+        static string sessionId = "";
+        public static string taxYear = "";
+        public static string prodName = "";
+        public static string SendMsgToSplunk(string messageLog)
+        {
+            // The session id is made on the first call and reused for every later event in the
+            // process, so all events from one run share it.
+            sessionId = string.IsNullOrWhiteSpace(sessionId) ? Guid.NewGuid().ToString() : sessionId;
+            string req_msg;
+            StringBuilder requestStr = new StringBuilder();
+            requestStr.Append("{");
+            requestStr.Append("\"event\": {");
+            requestStr.Append("\"ApplicationName\": ");
+            requestStr.Append("\"TTDCA Activation Tool TY18 and prior\",");
+            requestStr.Append("\"Message\": ");
+            requestStr.Append(string.Format("\"{0}\",", messageLog));
+            requestStr.Append("\"SessionId\": ");
+            requestStr.Append(string.Format("\"{0}\",", sessionId));
+            requestStr.Append("\"TaxYear\": ");
+            requestStr.Append(string.Format("\"{0}\",", taxYear));
+            requestStr.Append("\"Product\": ");
+            requestStr.Append(string.Format("\"{0}\"", prodName));
+            requestStr.Append("}");
+            requestStr.Append("}");
+            req_msg = requestStr.ToString();
+
+            HttpWebRequest req = null;
+
+            // OR-ing in Tls12 keeps any protocols already enabled for the process.
+            ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;   // Make sure SSL transfer is in TLS 1.2
+            req = (HttpWebRequest)WebRequest.Create(new Uri("https://logging.example/services/collector/event"));
+            req.ProtocolVersion = HttpVersion.Version11;
+            req.Timeout = 10000;
+            req.ContentType = "application/json";
+            req.Method = "POST";
+            req.Headers.Add("Authorization: Splunk <SPLUNK_HEC_TOKEN>");
+            req.Headers.Add(string.Format("intuit_tid:{0}", Guid.NewGuid()));
+            req.Headers.Add("Cache-control: no-cache");
+            byte[] byte_array = Encoding.UTF8.GetBytes(req_msg);		// Message should be ready as UTF-8 for Splunk.
+            req.ContentLength = byte_array.Length;
+            string read_request_stream = string.Empty;
+            // Failures are only written to the console. Logging never throws to the caller, and
+            // the caller gets an empty string.
+            try
+            {
+                using (Stream stream = req.GetRequestStream())
+                {
+                    stream.Write(byte_array, 0, byte_array.Length);
+                    stream.Flush();
+                    stream.Close(); 
+                    using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+                    {
+                        StreamReader stream_reader = new StreamReader(resp.GetResponseStream(), Encoding.UTF8);
+                        read_request_stream = stream_reader.ReadToEnd();
+                        stream_reader.Close(); resp.Close();
+                    }
+                    req.Abort();
+                }
+            }
+            catch (Exception e) { Console.WriteLine(e.Message); }
+           
+            // This is the collector's reply body, or empty if any step failed.
+            return read_request_stream;
+        }
+    }
+}
