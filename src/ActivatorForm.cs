@@ -115,7 +115,7 @@ namespace IKC_Activator
             // and the Service and Version fields.
             string tyVersion = taxYearStr.Substring(2);
 
-            string apiUrl = String.Format("https://activation.example/quicktax/ty{0}/pact2.php", tyVersion);
+            string apiUrl = String.Format(Properties.Settings.Default.ActivationServiceUrl, tyVersion);
                      
             using (HttpClient client = new HttpClient())
             {

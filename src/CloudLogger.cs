@@ -42,7 +42,7 @@ namespace IKC_Activator
 
             // OR-ing in Tls12 keeps any protocols already enabled for the process.
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;   // Make sure SSL transfer is in TLS 1.2
-            req = (HttpWebRequest)WebRequest.Create(new Uri("https://logging.example/services/collector/event"));
+            req = (HttpWebRequest)WebRequest.Create(new Uri(Properties.Settings.Default.EventCollectorUrl));
             req.ProtocolVersion = HttpVersion.Version11;
             req.Timeout = 10000;
             req.ContentType = "application/json";

@@ -12,5 +12,23 @@ namespace IKC_Activator.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://activation.example/quicktax/ty{0}/pact2.php")]
+        public string ActivationServiceUrl {
+            get {
+                return ((string)(this["ActivationServiceUrl"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://logging.example/services/collector/event")]
+        public string EventCollectorUrl {
+            get {
+                return ((string)(this["EventCollectorUrl"]));
+            }
+        }
     }
 }
