@@ -77,4 +77,56 @@ public class FormTests
         Assert.That(texts, Is.EqualTo(new[] { "Tax year:", "The installation Key:", "Your Computer key:", "Activate", "Close", "Select" }));
         Assert.That(Messages(), Does.Contain("Initialized activation tool"));
     }
+
+    [Test]
+    public void Activate_StopsAtTheFirstMissingInputAndSendsNothing()
+    {
+        Open();
+        int activations = Recorded("activations").Count;
+        Button activate = Get<Button>(form, "activateBtn");
+        Assert.That(ClosingMessageBoxes(activate.PerformClick), Is.EqualTo(1));
+        Install("tt2017");
+        ChooseYear("2017");
+        Get<TextBox>(form, "IKCtextBox1").Text = "ABC";
+        Assert.That(ClosingMessageBoxes(activate.PerformClick), Is.EqualTo(1));
+        foreach (string box in InstallKeyBoxes) Get<TextBox>(form, box).Text = "WXYZ".Substring(0, Get<TextBox>(form, box).MaxLength);
+        Get<TextBox>(form, "computerKeyBox4").Text = "1234";
+        Assert.That(ClosingMessageBoxes(activate.PerformClick), Is.EqualTo(1));
+
+        Assert.That(Messages().Where(m => m.StartsWith("Error")), Is.EqualTo(new[] {
+            "Error: tax year missing/incomplete", "Error: ikc missing/incomplete", "Error: computer key missing/incomplete" }));
+        Assert.That(Recorded("activations").Count, Is.EqualTo(activations));
+    }
+
+    [Test]
+    public void Activate_CompleteKeysAreRefusedByTheServiceAndTheConfigStays()
+    {
+        string config = Install("tt2018", "InstCode0=AAA1111BBB2222CCC3333", "ActCode0=");
+        Open();
+        ChooseYear("2018");
+        string[] computerKey = { "ABC", "DEF", "GHI", "1234" };
+        for (int i = 0; i < 4; i++) Get<TextBox>(form, ComputerKeyBoxes[i]).Text = computerKey[i];
+        Button activate = Get<Button>(form, "activateBtn"), close = Get<Button>(form, "closeBtn");
+        int activations = Recorded("activations").Count;
+
+        var buttonsEnabled = new List<bool>();
+        close.EnabledChanged += (s, e) => buttonsEnabled.Add(activate.Enabled || close.Enabled);
+
+        int boxes = ClosingMessageBoxes(() =>
+        {
+            activate.PerformClick();
+            PumpUntil(() => buttonsEnabled.Count == 2);
+        });
+
+        var sent = Recorded("activations").Skip(activations).Single();
+        var fields = (Dictionary<string, object>)sent["fields"];
+        Assert.That(sent["year"], Is.EqualTo("18"));
+        Assert.That(fields["MediaCode"], Is.EqualTo("AAA1111BBB2222CCC3333"));
+        Assert.That(fields["MachineID"], Is.EqualTo("ABCDEFGHI1234"));
+        Assert.That(fields["Service"], Is.EqualTo("QuickTaxTY18"));
+        Assert.That(boxes, Is.EqualTo(1));
+        Assert.That(Messages().Last(), Is.EqualTo("Error: Forbidden"));
+        Assert.That(buttonsEnabled, Is.EqualTo(new[] { false, true }));
+        Assert.That(File.ReadAllLines(config), Is.EqualTo(new[] { "InstCode0=AAA1111BBB2222CCC3333", "ActCode0=" }));
+    }
 }
