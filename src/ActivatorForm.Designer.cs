@@ -119,6 +119,7 @@ namespace IKC_Activator
             this.IKCtextBox3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             resources.ApplyResources(this.IKCtextBox3, "IKCtextBox3");
             this.IKCtextBox3.Name = "IKCtextBox3";
+            this.IKCtextBox3.KeyDown += new System.Windows.Forms.KeyEventHandler(this.OnKeyDown);
             this.IKCtextBox3.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnKeyUp);
             // 
             // IKCtextBox4

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IKC_Activator;
 using NUnit.Framework;
@@ -128,5 +129,90 @@ public class FormTests
         Assert.That(Messages().Last(), Is.EqualTo("Error: Forbidden"));
         Assert.That(buttonsEnabled, Is.EqualTo(new[] { false, true }));
         Assert.That(File.ReadAllLines(config), Is.EqualTo(new[] { "InstCode0=AAA1111BBB2222CCC3333", "ActCode0=" }));
+    }
+
+    [Test]
+    public void Language_RelabelsTheFormAndSwitchesTheFolderAndProduct()
+    {
+        Install("ti2012", "InstCode0=FRA1234FRA5678FRA9012");
+        Install("ti2013", "InstCode0=FRA1234FRA5678FRA9013");
+        Open();
+        string[] labels = { "TaxYear", "IKCLabel", "computerKey", "activateBtn", "closeBtn" };
+
+        Get<RadioButton>(form, "radioFrenchBtn").PerformClick();
+        Assert.That(labels.Select(Text), Is.EqualTo(new[] { "Année d'imposition:", "Le code d'installation que:", "Votre code interne:", "Activer", "Fermer" }));
+        Assert.That(ChooseYear("2012"), Is.EqualTo(0));
+        Assert.That(Joined(InstallKeyBoxes), Is.EqualTo("FRA1234FRA5678FRA9012"));
+        Assert.That(Events().Last()["Product"], Is.EqualTo("TurboImpot"));
+
+        Get<RadioButton>(form, "radioEnglishBtn").PerformClick();
+        Assert.That(labels.Select(Text), Is.EqualTo(new[] { "Tax year:", "The installation Key:", "Your Computer key:", "Activate", "Close" }));
+        Assert.That(ChooseYear("2013"), Is.EqualTo(1));
+        Assert.That(Events().Last()["Product"], Is.EqualTo("TurboTax Canada"));
+    }
+
+    [Test]
+    public void TaxYear_FillsTheInstallationKeyFromItsConfigOrSaysItIsNotInstalled()
+    {
+        Install("tt2016", "Version=16", "InstCode0=ABC1234DEF5678GHI9012");
+        Open();
+        Assert.That(ChooseYear("2010"), Is.EqualTo(1));
+        Assert.That(Joined(InstallKeyBoxes), Is.Empty);
+        Assert.That(ChooseYear("2016"), Is.EqualTo(0));
+        Assert.That(InstallKeyBoxes.Select(Text), Is.EqualTo(new[] { "ABC", "1234", "DEF", "5678", "GHI", "9012" }));
+        Assert.That(Events().Skip(1).Select(e => e["Message"] + " " + e["TaxYear"]), Is.EqualTo(new[] {
+            "Tax year selected - 2010 2010", "Tax year selected - 2016 2016" }));
+    }
+
+    /// <summary>A key reaching the focused box: its KeyDown, the text it types unless handled, its KeyUp.</summary>
+    void Press(Keys keys, string typed = "")
+    {
+        var box = (TextBox)form.ActiveControl;
+        var press = new KeyEventArgs(keys);
+        foreach (string raise in new[] { "OnKeyDown", "OnKeyUp" })
+        {
+            typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { press });
+            if (raise == "OnKeyDown" && !press.Handled) box.AppendText(typed);
+        }
+    }
+
+    [Test]
+    public void KeyEntry_AFullSegmentMovesTheFocusToTheNextBox()
+    {
+        Open();
+        Get<TextBox>(form, "IKCtextBox1").Focus();
+        foreach (char c in "ab12345") Press(Keys.A, c.ToString());
+        Assert.That(InstallKeyBoxes.Take(3).Select(Text), Is.EqualTo(new[] { "ab1", "2345", "" }));
+        Assert.That(form.ActiveControl.Name, Is.EqualTo("IKCtextBox3"));
+    }
+
+    void Paste(string box, string text)
+    {
+        Clipboard.SetText(text);
+        Get<TextBox>(form, box).Focus();
+        Press(Keys.Control | Keys.V);
+    }
+
+    [Test]
+    public void KeyEntry_PastingAFullKeySplitsItAcrossTheBoxesAndAShorterTextIsDropped()
+    {
+        Open();
+        Paste("IKCtextBox3", "abc1234def5678ghi901");
+        Paste("computerKeyBox2", "abcdefghi123");
+        Assert.That(Joined(InstallKeyBoxes) + Joined(ComputerKeyBoxes), Is.Empty);
+
+        Paste("IKCtextBox3", "abc1234def5678ghi9012");
+        Paste("computerKeyBox2", "abcdefghi1234");
+        Assert.That(InstallKeyBoxes.Select(Text), Is.EqualTo(new[] { "ABC", "1234", "DEF", "5678", "GHI", "9012" }));
+        Assert.That(ComputerKeyBoxes.Select(Text), Is.EqualTo(new[] { "ABC", "DEF", "GHI", "1234" }));
+    }
+
+    [Test]
+    public void Close_LogsAndClosesTheForm()
+    {
+        Open();
+        Get<Button>(form, "closeBtn").PerformClick();
+        Assert.That(form.IsDisposed);
+        Assert.That(Messages(), Is.EqualTo(new[] { "Initialized activation tool", "Close button clicked" }));
     }
 }
