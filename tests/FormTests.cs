@@ -86,7 +86,6 @@ public class FormTests
         int activations = Recorded("activations").Count;
         Button activate = Get<Button>(form, "activateBtn");
         Assert.That(ClosingMessageBoxes(activate.PerformClick), Is.EqualTo(1));
-        Install("tt2017");
         ChooseYear("2017");
         Get<TextBox>(form, "IKCtextBox1").Text = "ABC";
         Assert.That(ClosingMessageBoxes(activate.PerformClick), Is.EqualTo(1));
