@@ -14,7 +14,8 @@ public class CloudLoggerTests
         string reply = CloudLogger.SendMsgToSplunk("first");
         CloudLogger.SendMsgToSplunk("second");
 
-        var events = Recorded("events").Skip(Recorded("events").Count - 2).ToList();
+        var recorded = Recorded("events");
+        var events = recorded.Skip(recorded.Count - 2).ToList();
         Assert.That(reply, Does.Contain("Success"));
         Assert.That(events[0], Is.EquivalentTo(new Dictionary<string, object> {
             ["ApplicationName"] = "TTDCA Activation Tool TY18 and prior", ["Message"] = "first",
