@@ -3,6 +3,7 @@ using System.Net;
 using System.Text;
 using System.IO;
 using System.Threading;
+using System.Web;
 
 namespace IKC_Activator
 {
@@ -27,7 +28,7 @@ namespace IKC_Activator
             requestStr.Append("\"ApplicationName\": ");
             requestStr.Append("\"TTDCA Activation Tool TY18 and prior\",");
             requestStr.Append("\"Message\": ");
-            requestStr.Append(string.Format("\"{0}\",", messageLog));
+            requestStr.Append(string.Format("\"{0}\",", HttpUtility.JavaScriptStringEncode(messageLog)));
             requestStr.Append("\"SessionId\": ");
             requestStr.Append(string.Format("\"{0}\",", sessionId));
             requestStr.Append("\"TaxYear\": ");

@@ -11,14 +11,14 @@ public class CloudLoggerTests
     public void AnEventReachesTheCollectorWithItsFieldsAndTheRunsSessionId()
     {
         CloudLogger.taxYear = "2015";
-        string reply = CloudLogger.SendMsgToSplunk("first");
+        string reply = CloudLogger.SendMsgToSplunk("first \"C:\\tt2015\"\nline");
         CloudLogger.SendMsgToSplunk("second");
 
         var recorded = Recorded("events");
         var events = recorded.Skip(recorded.Count - 2).ToList();
         Assert.That(reply, Does.Contain("Success"));
         Assert.That(events[0], Is.EquivalentTo(new Dictionary<string, object> {
-            ["ApplicationName"] = "TTDCA Activation Tool TY18 and prior", ["Message"] = "first",
+            ["ApplicationName"] = "TTDCA Activation Tool TY18 and prior", ["Message"] = "first \"C:\\tt2015\"\nline",
             ["SessionId"] = events[0]["SessionId"], ["TaxYear"] = "2015", ["Product"] = CloudLogger.prodName }));
         Assert.That(events[1]["SessionId"], Is.EqualTo(events[0]["SessionId"]).And.Not.Empty);
     }
