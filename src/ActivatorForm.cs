@@ -206,16 +206,14 @@ namespace IKC_Activator
         /// </summary>
         private void OnKeyUp(object sender, EventArgs e)
         {
-            TextBox Tb;
-            Tb = (TextBox)this.GetContainerControl().ActiveControl;
-            if (Tb.Text.Length == Tb.MaxLength)
+            TextBox activeBox = (TextBox)this.GetContainerControl().ActiveControl;
+            if (activeBox.Text.Length == activeBox.MaxLength)
                 this.SelectNextControl(this.GetContainerControl().ActiveControl, true, true, true, true);
         }
 
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
-            TextBox Tb;
-            Tb = (TextBox)this.GetContainerControl().ActiveControl;
+            TextBox activeBox = (TextBox)this.GetContainerControl().ActiveControl;
             string text = "";
 
             // The key press is marked handled before the length check. A clipboard text shorter
@@ -224,11 +222,10 @@ namespace IKC_Activator
             {
                 e.Handled = true;
 
-                var text1 = Clipboard.GetText();
-                text = text1.ToUpper();
+                text = Clipboard.GetText().ToUpper();
                 // A full key pasted into any of its segment boxes is split across all of them.
                 // Each piece is inserted ahead of the text already in its box.
-                if (Tb == this.IKCtextBox1 || Tb == this.IKCtextBox2 || Tb == this.IKCtextBox3 || Tb == this.IKCtextBox4 || Tb == this.IKCtextBox5 || Tb == this.IKCtextBox6)
+                if (activeBox == this.IKCtextBox1 || activeBox == this.IKCtextBox2 || activeBox == this.IKCtextBox3 || activeBox == this.IKCtextBox4 || activeBox == this.IKCtextBox5 || activeBox == this.IKCtextBox6)
                 {
 
                     if (text.Length < 21) return;
@@ -241,7 +238,7 @@ namespace IKC_Activator
                     this.IKCtextBox6.Text = this.IKCtextBox6.Text.Insert(0, text.Substring(17, 4));
                     this.IKCtextBox6.SelectionStart = 4;
                 }
-                if (Tb == this.computerKeyBox1 || Tb == this.computerKeyBox2 || Tb == this.computerKeyBox3 || Tb == this.computerKeyBox4)
+                if (activeBox == this.computerKeyBox1 || activeBox == this.computerKeyBox2 || activeBox == this.computerKeyBox3 || activeBox == this.computerKeyBox4)
                 {
 
                     // 13 characters split 3-3-3-4 across the computer key boxes.
