@@ -21,7 +21,6 @@ namespace IKC_Activator
             // The session id is made on the first call and reused for every later event in the
             // process, so all events from one run share it.
             sessionId = string.IsNullOrWhiteSpace(sessionId) ? Guid.NewGuid().ToString() : sessionId;
-            string req_msg;
             StringBuilder requestStr = new StringBuilder();
             requestStr.Append("{");
             requestStr.Append("\"event\": {");
@@ -37,13 +36,10 @@ namespace IKC_Activator
             requestStr.Append(string.Format("\"{0}\"", prodName));
             requestStr.Append("}");
             requestStr.Append("}");
-            req_msg = requestStr.ToString();
-
-            HttpWebRequest req = null;
 
             // OR-ing in Tls12 keeps any protocols already enabled for the process.
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;   // Make sure SSL transfer is in TLS 1.2
-            req = (HttpWebRequest)WebRequest.Create(new Uri(Properties.Settings.Default.EventCollectorUrl));
+            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(new Uri(Properties.Settings.Default.EventCollectorUrl));
             req.ProtocolVersion = HttpVersion.Version11;
             req.Timeout = 10000;
             req.ContentType = "application/json";
@@ -51,9 +47,9 @@ namespace IKC_Activator
             req.Headers.Add("Authorization: Splunk <SPLUNK_HEC_TOKEN>");
             req.Headers.Add(string.Format("intuit_tid:{0}", Guid.NewGuid()));
             req.Headers.Add("Cache-control: no-cache");
-            byte[] byte_array = Encoding.UTF8.GetBytes(req_msg);		// Message should be ready as UTF-8 for Splunk.
+            byte[] byte_array = Encoding.UTF8.GetBytes(requestStr.ToString());		// Message should be ready as UTF-8 for Splunk.
             req.ContentLength = byte_array.Length;
-            string read_request_stream = string.Empty;
+            string response_body = string.Empty;
             // Failures are only written to the console. Logging never throws to the caller, and
             // the caller gets an empty string.
             try
@@ -66,7 +62,7 @@ namespace IKC_Activator
                     using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
                     {
                         StreamReader stream_reader = new StreamReader(resp.GetResponseStream(), Encoding.UTF8);
-                        read_request_stream = stream_reader.ReadToEnd();
+                        response_body = stream_reader.ReadToEnd();
                         stream_reader.Close(); resp.Close();
                     }
                     req.Abort();
@@ -75,7 +71,7 @@ namespace IKC_Activator
             catch (Exception e) { Console.WriteLine(e.Message); }
            
             // This is the collector's reply body, or empty if any step failed.
-            return read_request_stream;
+            return response_body;
         }
     }
 }
