@@ -4,7 +4,7 @@ using IKC_Activator;
 using NUnit.Framework;
 using static Harness;
 
-/// <summary>Event logging (shared/JOBS.md 7): CloudLogger.SendMsgToSplunk.</summary>
+/// <summary>Event logging: CloudLogger.SendMsgToSplunk.</summary>
 public class CloudLoggerTests
 {
     [Test]

@@ -8,7 +8,7 @@ using IKC_Activator;
 using NUnit.Framework;
 using static Harness;
 
-/// <summary>The form's jobs (shared/JOBS.md 1 to 6), through the form as Program.Main makes it.</summary>
+/// <summary>The form's jobs, through the form as Program.Main makes it.</summary>
 public class FormTests
 {
     ActivatorForm form;
